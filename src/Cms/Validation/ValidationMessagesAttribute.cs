@@ -1,0 +1,33 @@
+using System;
+using QuaraNo.Common.Schedular;
+using QuaraNo.Cms.Validation.Resources;
+using QuaraNo.Common.Localization;
+
+namespace QuaraNo.Cms.Validation
+{
+    /// <summary>
+    /// CommonCmsDisplayAttribute converter to localizable DisplayAttribute.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public class ValidationMessagesAttribute : CommonDisplayNameAttribute
+    {
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public ValidationMessagesAttribute()
+        {
+            // Display names for properties marked this way are looked up in ValidationMessages.
+            ResourceType = typeof(ValidationMessages);
+        }
+
+        /// <summary>
+        /// Constructor with name.
+        /// </summary>
+        /// <param name="Name"></param>
+        public ValidationMessagesAttribute(string Name) : this()
+        {
+            this.Name=Name;
+        }
+
+    }
+}
