@@ -18,8 +18,7 @@ namespace QuaraNo.Common
 		private decimal _BetalingsKenmerk;
 
 		/// <summary>
-		/// ToString requires a two-digit value from 10 to 99; 100 passes the range check but still
-		/// fails, because only two digits are written.
+		/// ToString requires a two-digit value from 10 to 99, because only two digits are written.
 		/// </summary>
 		private int _formuliercode=13;
 
@@ -195,7 +194,7 @@ namespace QuaraNo.Common
 				a[i] = ' ';
 			}
 
-			if ( FormulierCode > 100 || FormulierCode < 10 )
+			if ( FormulierCode > 99 || FormulierCode < 10 )
 				throw new AcceptGiroFormulierCodeException();
 			string s=FormulierCode.ToString();
 			// Written reversed like every other field, so after the final reversal the form code

@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using QuaraNo.Cms.Resources;
 using QuaraNo.Cms.Validation.Resources;
 using QuaraNo.Common.Localization;
-using QuaraNo.Common.Schedular;
 using QuaraNo.Cms.Controllers;
 
 

@@ -5,7 +5,6 @@ using QuaraNo.Cms.Resources;
 using QuaraNo.Cms.Validation.Resources;
 using QuaraNo.Common;
 using QuaraNo.Common.Localization;
-using QuaraNo.Common.Schedular;
 
 namespace QuaraNo.Cms.Validation
 {

@@ -1,14 +1,13 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
 using QuaraNo.Cms.Iso3166;
-using QuaraNo.Cms.Models;
 using QuaraNo.Cms.Resources;
 using QuaraNo.Cms.Validation.Resources;
 using QuaraNo.Common;
 using QuaraNo.Common.Extensions;
 using QuaraNo.Common.Localization;
-using QuaraNo.Common.Validation;
 
 namespace QuaraNo.Cms.Validation
 {
@@ -71,7 +70,7 @@ namespace QuaraNo.Cms.Validation
 			// Without a country the Dutch format is assumed; other countries are not validated.
 			if(!fkIso3166.HasValue || fkIso3166==iso3166CacheHelper.Nederland.Id)
 			{
-				if(!PostcodeNL.IsMatch(value))
+				if(!Postcode.PC6.IsMatch(value))
 				{
 					return new ValidationResult(stringLocalizer["error_invalid_zipcode"]);
 				}

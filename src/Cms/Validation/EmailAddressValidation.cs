@@ -26,8 +26,8 @@ namespace QuaraNo.Cms.Validation
 
 			// get hostname from emailaddress
 			var hostName = GetHostname(ref emailAddress);
-			// MailAddress throws on input it rejects. TryParse runs first to filter most malformed
-			// input, but any exception that still escapes reaches the caller.
+			// GetHostname gives null for input that MailAddress rejects after TryParse accepted it,
+			// such as an address without @ and domain.
 			if (hostName==null || CheckHostname(ref hostName)==false) return false;
 
 			// check dns of hostname
@@ -57,7 +57,14 @@ namespace QuaraNo.Cms.Validation
 			// Create an instance of MailAddress and return host part.
 			// MailAddress can check for valid formats and only allows ||<freetext.basic@hostname.nl>||
 			// MailboxAddress log absolute anything as mailbox
-			return (new MailAddress(emailAddress)).Host;
+			try
+			{
+				return (new MailAddress(emailAddress)).Host;
+			}
+			catch (FormatException)
+			{
+				return null;
+			}
 		}
 
 		// check the syntax of given hostname

@@ -1,16 +1,12 @@
 using System.ComponentModel.DataAnnotations;
 using System.Globalization;
-using QuaraNo.Cms.Models;
 using QuaraNo.Cms.Resources;
 using QuaraNo.Cms.Validation.Resources;
 using QuaraNo.Common.Localization;
 using Microsoft.AspNetCore.Http;
 using MimeKit;
 using PhoneNumbers;
-using QuaraNo.Common.Schedular;
 using QuaraNo.Cms.Iso3166;
-using QuaraNo.Common.Validation;
-using QuaraNo.Common.Convert;
 using Microsoft.Extensions.DependencyInjection;
 
 
@@ -34,6 +30,8 @@ namespace QuaraNo.Cms.Validation
             services.AddSingleton(s => PhoneNumberUtil.GetInstance());
             services.AddSingleton(s => new System.Globalization.RegionInfo("NL"));
             services.AddSingleton<PhoneNumberUtilWithCountry>();
+            services.AddSingleton(typeof(ICmsStringLocalizer<>), typeof(CmsStringLocalizer<>));
+            services.AddSingleton<Iso3166CacheHelper>();
 
 			return services;
         }

@@ -1,22 +1,19 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using QuaraNo.Cms.Models;
 using QuaraNo.Cms.Resources;
 using QuaraNo.Cms.Validation.Resources;
 using QuaraNo.Common.Localization;
 using Microsoft.AspNetCore.Http;
 using MimeKit;
 using PhoneNumbers;
-using QuaraNo.Common.Schedular;
 using QuaraNo.Cms.Iso3166;
-using QuaraNo.Common.Validation;
-using QuaraNo.Common.Convert;
+using QuaraNo.Common;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace QuaraNo.Cms.Validation
 {
     /// <summary>
-    /// Accepts only null or a string matching PostcodeNL. Any non-string value is treated like null
+    /// Accepts only null or a string matching Postcode.PC6. Any non-string value is treated like null
     /// and counts as valid.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
@@ -32,7 +29,7 @@ namespace QuaraNo.Cms.Validation
             // An absent value is valid here; a [Required] attribute is needed to reject it.
             if (sValue == null) return true;
 
-            return PostcodeNL.IsMatch(sValue);
+            return Postcode.PC6.IsMatch(sValue);
         }
     }
 }

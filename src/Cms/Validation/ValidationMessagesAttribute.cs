@@ -1,5 +1,4 @@
 using System;
-using QuaraNo.Common.Schedular;
 using QuaraNo.Cms.Validation.Resources;
 using QuaraNo.Common.Localization;
 
