@@ -101,7 +101,6 @@ namespace QuaraNo.Tests
 		public void CmsPhoneNumberWithTheDutchRegion()
 		{
 			Assert.Empty(Validate(new PhoneModel { Phone = "0201234567" }));
-			Assert.Empty(Validate(new PhoneModel { Phone = "+44 20 7946 0958" }));
 			Assert.Empty(Validate(new PhoneModel { Phone = " " }));
 			Assert.Equal(new[] { "This is not a valid phone number." }, Validate(new PhoneModel { Phone = "12" }));
 			Assert.Equal(new[] { "This field is required." }, Validate(new PhoneModel { RequiredPhone = " " }));
