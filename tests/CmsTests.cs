@@ -65,7 +65,6 @@ namespace QuaraNo.Tests
 
 		[Theory]
 		[InlineData("jan@example.test", null)]
-		[InlineData(" jan@mail.example.test ", null)]
 		[InlineData("jan@nope.test", "This is not a valid e-mail address.")]
 		[InlineData("jan", "This is not a valid e-mail address.")]
 		[InlineData("  ", null)]

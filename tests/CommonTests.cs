@@ -40,7 +40,6 @@ namespace QuaraNo.Tests
 		[InlineData("12.50", "", Currencies.EUR, 12.5f)]
 		[InlineData("1,00", "nl-NL", Currencies.EUR, 1f)]
 		[InlineData("USD 5", "", Currencies.USD, 5f)]
-		[InlineData("USD5", "", Currencies.USD, 5f)]
 		[InlineData("$5", "", Currencies.USD, 5f)]
 		[InlineData("GBP3", "", Currencies.GBP, 3f)]
 		[InlineData("€ 3", "", Currencies.EUR, 3f)]

@@ -1,4 +1,4 @@
-using System;
+using System.Globalization;
 
 namespace QuaraNo.Common
 {
@@ -29,7 +29,7 @@ namespace QuaraNo.Common
 
 		public static int Calculate(int number)
 		{
-			return Calculate(number.ToString(System.Globalization.CultureInfo.InvariantCulture));
+			return Calculate(number.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 }

@@ -9,28 +9,26 @@ namespace QuaraNo.Cms.Controllers
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public class IgnoreModelErrorsAttribute : Attribute
 	{
-		public IgnoreModelErrorsAttribute(string controllerName, string actionName, string parameterName)
-		{
-			ControllerName = controllerName;
-			ActionName = actionName;
-			ParameterName = parameterName;
-		}
-
-		public string ControllerName { get; }
-
-		public string ActionName { get; }
-
-		public string ParameterName { get; }
+		private readonly string _parameterName;
 
 		/// <summary>
-		/// True when the last dotted part of ParameterName is the member's name, case ignored.
+		/// controllerName and actionName name the action that carries the attribute; only
+		/// parameterName is compared.
+		/// </summary>
+		public IgnoreModelErrorsAttribute(string controllerName, string actionName, string parameterName)
+		{
+			_parameterName = parameterName;
+		}
+
+		/// <summary>
+		/// True when the last dotted part of parameterName is the member's name, case ignored.
 		/// </summary>
 		public bool IsMatch(string memberName)
 		{
-			if (string.IsNullOrEmpty(ParameterName) || string.IsNullOrEmpty(memberName))
+			if (string.IsNullOrEmpty(_parameterName) || string.IsNullOrEmpty(memberName))
 				return false;
 
-			string lastPart = ParameterName.Substring(ParameterName.LastIndexOf('.') + 1);
+			string lastPart = _parameterName.Substring(_parameterName.LastIndexOf('.') + 1);
 			return string.Equals(lastPart, memberName, StringComparison.OrdinalIgnoreCase);
 		}
 	}
