@@ -123,6 +123,7 @@ namespace QuaraNo.Tests
 			Assert.Equal(new[] { "BirthDate must be at least 18 years ago." }, Validate(new BirthDateModel { BirthDate = DateTime.Now.AddYears(-10) }));
 			Assert.Equal(new[] { "BirthDate must be at most 120 years ago." }, Validate(new BirthDateModel { BirthDate = "1800-05-01" }));
 			Assert.Empty(Validate(new BirthDateModel { BirthDate = "1980-05-01" }));
+			Assert.Empty(Validate(new BirthDateModel { BirthDate = DateTime.Now.AddYears(-120).AddMonths(-3) }));
 			Assert.Empty(Validate(new BirthDateModel { BirthDate = "no date" }));
 			Assert.Empty(Validate(new BirthDateModel()));
 		}

@@ -64,6 +64,8 @@ namespace QuaraNo.Tests
 			Assert.Equal(12340025, pc6.AsInt);
 			Assert.True(pc6 < new PC6("1234BA"));
 			Assert.Equal(0, pc6.Compare(new PC6("1234AZ")));
+			Assert.False(pc6 == null);
+			Assert.True(pc6 != null);
 
 			pc6.Increment();
 			Assert.Equal("1234BA", pc6.ToString());

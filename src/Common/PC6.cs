@@ -40,7 +40,7 @@ namespace QuaraNo.Common
         /// <returns>A boolean.</returns>
         public static bool operator ==(PC6 a, PC6 b)
         {
-            return (a.AsInt == b.AsInt);
+            return (a?.AsInt == b?.AsInt);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace QuaraNo.Common
         /// <returns>A boolean.</returns>
         public static bool operator !=(PC6 a, PC6 b)
         {
-            return (a.AsInt != b.AsInt);
+            return (a?.AsInt != b?.AsInt);
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace QuaraNo.Common
         /// <returns>A boolean.</returns>
         public override bool Equals(object o)
         {
-            return (AsInt == ((PC6)o).AsInt);
+            return (o is PC6) && (AsInt == ((PC6)o).AsInt);
         }
 
         /// <summary>

@@ -68,7 +68,9 @@ namespace QuaraNo.Cms.Validation
 
 			if(MaximumAge>=0)
 			{
-				if(leeftijd > MaximumAge)
+				// Whole years count here, so a person stays within MaximumAge until the month in which
+				// they turn one year older.
+				if(Math.Floor(leeftijd) > MaximumAge)
 				{
 					return new ValidationResult(string.Format(stringLocalizer[LocalizerKeyOverMaximum], displayName, MaximumAge));
 				}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Sockets;
 using DnsClient;
 using DnsClient.Protocol;
@@ -87,7 +88,7 @@ namespace QuaraNo.Cms.Validation
 				var queryResult = lookupOptions.Query(hostname, QueryType.A, QueryClass.IN);
 
 				// An A record needed on the domain
-				return !queryResult.HasError;	
+				return !queryResult.HasError && queryResult.Answers.ARecords().Any();	
 			}
 			// this happen when the DNS is not available.
 			// returns null, which is treated as invalid
