@@ -95,7 +95,6 @@ namespace QuaraNo.Common
 			int iMult = 9;
 			int iTot = 0;
 			int iVal;
-			bool retVal;
 
 			for (int i = 8; i >= 0; i--)
 			{
@@ -104,8 +103,7 @@ namespace QuaraNo.Common
 			}
 			iTot %= 11;
 
-			retVal = (iTot == (int)0);
-			return retVal;
+			return (iTot == 0);
 		}
 
 		public int GiroAddChecksum(int nummer)

@@ -249,7 +249,7 @@ namespace QuaraNo.Common
         {
             // Writes the code without a space and without zero padding, so a number below 1000
             // prints fewer than four digits.
-            return string.Format("{0}{1}{2}", ((int)(iPc6 / 10000)), Char[(iPc6 % 10000) / 100], Char[iPc6 % 100]);
+            return string.Format("{0}{1}{2}", (iPc6 / 10000), Char[(iPc6 % 10000) / 100], Char[iPc6 % 100]);
         }
         #endregion
 
