@@ -216,29 +216,29 @@ namespace QuaraNo.Common
             // Unpacks the value into two letter indexes (0 to 25) and the four-digit number, then
             // counts up like an odometer. For example "1234AZ" becomes "1234BA", and "1234ZZ"
             // becomes "1235AA".
-            int aNlSegC2 = (iPc6 % 100); // letter
-            int aNlSegC1 = ((iPc6 % 10000) / 100); // letter
-            int aNlSegN = (iPc6 / 10000);
+            int secondLetter = (iPc6 % 100);
+            int firstLetter = ((iPc6 % 10000) / 100);
+            int number = (iPc6 / 10000);
 
-            aNlSegC2++;
-            if (aNlSegC2 > 25)
+            secondLetter++;
+            if (secondLetter > 25)
             {
-                aNlSegC2 = 0;
-                aNlSegC1++;
-                if (aNlSegC1 > 25)
+                secondLetter = 0;
+                firstLetter++;
+                if (firstLetter > 25)
                 {
-                    aNlSegC1 = 0;
-                    aNlSegN++;
+                    firstLetter = 0;
+                    number++;
                     // Moving past 9999ZZ would leave the four-digit range, so it throws instead of
                     // wrapping.
-                    if (aNlSegN > 9999)
+                    if (number > 9999)
                     {
                         throw new Exception("Postcode region out of range");
                     }
                 }
             }
 
-            iPc6 = ((aNlSegN * 10000) + (aNlSegC1 * 100) + aNlSegC2);
+            iPc6 = ((number * 10000) + (firstLetter * 100) + secondLetter);
         }
 
         /// <summary>

@@ -52,10 +52,10 @@ namespace QuaraNo.Cms.Validation
 			// Age is counted in whole months, with the day ignored. For example, born in month 6
 			// of year Y and checked in month 5 of year Y+24 gives about 23.92, which fails
 			// MinimumAge 24.
-			float leeftijdInMonde=(currentDate.Year+(currentDate.Month-1)/(float)12);
-			float geboorteInMinde=(valueAsDateTime.Year+(valueAsDateTime.Month-1)/(float)12);
+			float nuInJaren=(currentDate.Year+(currentDate.Month-1)/(float)12);
+			float geboorteInJaren=(valueAsDateTime.Year+(valueAsDateTime.Month-1)/(float)12);
 			
-			float leeftijd=(leeftijdInMonde-geboorteInMinde);
+			float leeftijd=(nuInJaren-geboorteInJaren);
 			
 			if(MinimumAge>=0)
 			{

@@ -84,8 +84,8 @@ namespace QuaraNo.Cms.Validation
 				// Each call builds a new LookupClient, so this cache lasts only for that one call.
 				options.UseCache = true;
 
-				var lookupOptions = new LookupClient(options);
-				var queryResult = lookupOptions.Query(hostname, QueryType.A, QueryClass.IN);
+				var lookupClient = new LookupClient(options);
+				var queryResult = lookupClient.Query(hostname, QueryType.A, QueryClass.IN);
 
 				// An A record needed on the domain
 				return !queryResult.HasError && queryResult.Answers.ARecords().Any();	

@@ -28,10 +28,10 @@ namespace QuaraNo.Cms.Validation
 			if (string.IsNullOrEmpty(value)) return false;
 
 			// find first index
-            int one = value.IndexOf('@');
+            int atIndex = value.IndexOf('@');
 
             // @ found && at not last position && at not first postion(0)
-            return (one > 0 && one != value.Length - 1 && one == value.LastIndexOf('@'));
+            return (atIndex > 0 && atIndex != value.Length - 1 && atIndex == value.LastIndexOf('@'));
 		}
 	}
 }
