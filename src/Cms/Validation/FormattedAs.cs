@@ -18,7 +18,7 @@ namespace QuaraNo.Cms.Validation
 		/// 
 		/// eg. ValidateEmail("freetext@freetext.nl")
 		/// 
-		/// If you want a full validation use the (EmailAddressAttributeEx) instead.
+		/// If you want a full validation use the (CmsEmailAttribute) instead.
 		/// </summary>
 		/// <param name="value"></param>
 		/// <returns></returns>

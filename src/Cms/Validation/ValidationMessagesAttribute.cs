@@ -5,7 +5,7 @@ using QuaraNo.Common.Localization;
 namespace QuaraNo.Cms.Validation
 {
     /// <summary>
-    /// CommonCmsDisplayAttribute converter to localizable DisplayAttribute.
+    /// CommonDisplayNameAttribute converter to localizable DisplayAttribute.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public class ValidationMessagesAttribute : CommonDisplayNameAttribute
